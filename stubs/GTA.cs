@@ -14,7 +14,7 @@ namespace GTA
         public void RaiseTick()
         {
             Tick?.Invoke(this, EventArgs.Empty);
-            // The frame ends with its tick.
+            // The frame ends here.
             Game.PressedControls.Clear();
         }
 
@@ -62,7 +62,7 @@ namespace GTA
 
     public class ScriptSettings
     {
-        private readonly Dictionary<string, string> values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, string> values = new Dictionary<string, string>();
 
         public static ScriptSettings Load(string filename)
         {
@@ -96,7 +96,7 @@ namespace GTA
             {
                 return typeof(T).IsEnum ? (T)Enum.Parse(typeof(T), text, true) : (T)Convert.ChangeType(text, typeof(T));
             }
-            catch (Exception)
+            catch
             {
                 return defaultValue;
             }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using GTA;
 
 namespace NativeUI
@@ -77,7 +76,7 @@ namespace NativeUI
 
         internal void Draw()
         {
-            Console.WriteLine(Regex.Replace(Title + "\n" + Subtitle, "~.~", ""));
+            Console.WriteLine(Title + "\n" + Subtitle);
             for (var i = 0; i < Items.Count; i++)
             {
                 Console.WriteLine((i == Index ? "> " : "  ") + Items[i].Text);

@@ -7,7 +7,6 @@ using Control = GTA.Control;
 
 public class WeatherMenuTests
 {
-    // One frame as the host runs it: the controls marked, KeyDown, then Tick.
     private static void Press(WeatherMenuModz mod, Keys key, params Control[] controls)
     {
         Game.PressedControls.UnionWith(controls);
@@ -24,16 +23,22 @@ public class WeatherMenuTests
         return World.Weather;
     }
 
-    [Fact]
-    public void OpenMenuKeyOpensTheMenuOnlyWhenNoneIsOpen()
+    // The other key opens nothing; the open key opens the menu, and pressed again while it is open changes nothing.
+    private static void AssertOpensWith(Keys key, Keys other)
     {
         World.Weather = Weather.Clear;
         var mod = new WeatherMenuModz();
-        Press(mod, Keys.F6);
+        Press(mod, other);
         Assert.Equal(Weather.Clear, ChooseClouds(mod));
-        Press(mod, Keys.F7);
-        Press(mod, Keys.F7);
+        Press(mod, key);
+        Press(mod, key);
         Assert.Equal(Weather.Clouds, ChooseClouds(mod));
+    }
+
+    [Fact]
+    public void F7OpensTheMenu()
+    {
+        AssertOpensWith(Keys.F7, Keys.F6);
     }
 
     [Fact]
@@ -49,19 +54,14 @@ public class WeatherMenuTests
     }
 
     [Fact]
-    public void OpenMenuKeyComesFromTheIni()
+    public void OpenMenuInTheIniRebindsTheKey()
     {
         var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scripts", "WeatherMenu.ini");
         var shipped = File.ReadAllText(path);
         try
         {
             File.WriteAllText(path, "[Keys]\nOpenMenu=F8\n");
-            World.Weather = Weather.Clear;
-            var mod = new WeatherMenuModz();
-            Press(mod, Keys.F7);
-            Assert.Equal(Weather.Clear, ChooseClouds(mod));
-            Press(mod, Keys.F8);
-            Assert.Equal(Weather.Clouds, ChooseClouds(mod));
+            AssertOpensWith(Keys.F8, Keys.F7);
         }
         finally
         {
