@@ -87,8 +87,7 @@ namespace GTA
 
         public T GetValue<T>(string section, string name, T defaultValue)
         {
-            string text;
-            if (!values.TryGetValue(section + "]" + name, out text))
+            if (!values.TryGetValue(section + "]" + name, out var text))
             {
                 return defaultValue;
             }
