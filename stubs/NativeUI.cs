@@ -117,7 +117,10 @@ namespace NativeUI
             {
                 menu.Process();
             }
-            menus.Where(menu => menu.Visible).ToList().ForEach(menu => menu.Draw());
+            foreach (var menu in menus.Where(menu => menu.Visible))
+            {
+                menu.Draw();
+            }
         }
     }
 }
